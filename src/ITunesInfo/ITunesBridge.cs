@@ -36,6 +36,9 @@ namespace ITunesInfo
                 try
                 {
                     app = new iTunesAppClass();
+                    app.OnCOMCallsDisabledEvent += ITunesStatusChecker.event_OnCOMSTOP;
+                    app.OnCOMCallsEnabledEvent += ITunesStatusChecker.event_OnCOMStart;
+                    app.OnQuittingEvent += ITunesStatusChecker.event_OniTunesExit;
                     object syncObj = ITunesStatusChecker.getSyncObject();
 
                     lock (syncObj)
@@ -196,6 +199,11 @@ namespace ITunesInfo
                     }
                 }
             }
+        }
+
+        public void free()
+        {
+            app = null;
         }
 
         /// <summary>

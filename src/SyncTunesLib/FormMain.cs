@@ -246,7 +246,7 @@ namespace SyncTunesLib {
             checkedListBox_Playlists.Items.Clear();
         }
         private void populateITunePlaylists() {
-            String[] iTunesPlayLists = itunesBridge.getPlayLists();
+            List<String> iTunesPlayLists = itunesBridge.getPlayLists();
             foreach(String s in iTunesPlayLists) {
                 addItunesPlaylist(s);
             }

@@ -201,7 +201,7 @@ namespace SyncTunesLib.SyncManagement
                         {
                             Log.Message(TAG, string.Format("Copying new media file from {0} to {1}", mf.Location, mf.ToString()));
 
-                            this.mediaTransferInt.syncMedia(mf.Location, mf.Artist, mf.Album, mf.FileName);
+                            this.mediaTransferInt.syncMedia(mf.Location, mf.Artist, mf.Album, mf.FileName, mf.getPlayLists(), null);
                             db.insertMediaRecord(serverInfo.deviceId, mf.Artist, mf.Album, mf.FileName, mf.TargetFile, (int)MediaRecordStatuses.NEW);
 
                             mf.Status = MediaFile.SyncStatus.Synced;
@@ -219,11 +219,11 @@ namespace SyncTunesLib.SyncManagement
                     else if(is_protocol_2_0_or_greater)
                     {
                         bool checkSize = true;
-                        MediaRefreshStatus status = this.mediaTransferInt.checkAndRefreshExistingMedia(mf.Location, mf.Artist, mf.Album, mf.FileName, checkSize);
+                        MediaRefreshStatus status = this.mediaTransferInt.checkAndRefreshExistingMedia(mf.Location, mf.Artist, mf.Album, mf.FileName, checkSize, mf.getPlayLists());
 
                         if (status == MediaRefreshStatus.DoesNotExist || status == MediaRefreshStatus.SizeMismatched)
                         {
-                            this.mediaTransferInt.syncMedia(mf.Location, mf.Artist, mf.Album, mf.FileName);
+                            this.mediaTransferInt.syncMedia(mf.Location, mf.Artist, mf.Album, mf.FileName, mf.getPlayLists(), null);
                         }
                     }
 #endif
@@ -253,7 +253,7 @@ namespace SyncTunesLib.SyncManagement
                 {
                     if (File.Exists(playList))
                     {
-                        this.mediaTransferInt.syncPlaylist(playList, Path.GetFileName(playList));
+                        this.mediaTransferInt.syncPlaylist(playList, Path.GetFileName(playList), null);
                     }
                 }
 
@@ -309,7 +309,7 @@ namespace SyncTunesLib.SyncManagement
 
                 if(this.ExportArt(mf, location))
                 {
-                    mediaTransferInt.syncArt(location, mf.Artist, mf.Album, fileName);
+                    mediaTransferInt.syncArt(location, mf.Artist, mf.Album, fileName, null);
                     artTransferred.Add(key, 1);
                     File.Delete(location);
 
