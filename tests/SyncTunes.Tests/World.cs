@@ -72,9 +72,9 @@ namespace SyncTunes.Tests
         }
 
         /// <summary>
-        /// Writes the library for the iTunes stand-in and connects to it as the program does.
+        /// Writes the library for the iTunes stand-in.
         /// </summary>
-        public ITunesBridge Bridge()
+        public void Library()
         {
             string file = Path.Combine(Dir, "library.json");
             File.WriteAllText(file, JsonConvert.SerializeObject(new
@@ -82,6 +82,14 @@ namespace SyncTunes.Tests
                 sources = new[] { new { kind = "Library", playlists = playlists.Select(p => new { name = p.Key, tracks = p.Value }) } }
             }));
             Environment.SetEnvironmentVariable("ITUNES_LIBRARY", file);
+        }
+
+        /// <summary>
+        /// Writes the library and connects to it as the program does.
+        /// </summary>
+        public ITunesBridge Bridge()
+        {
+            Library();
             ITunesBridge bridge = new ITunesBridge();
             Assert.True(bridge.Init(null));
             return bridge;
