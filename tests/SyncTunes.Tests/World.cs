@@ -102,7 +102,7 @@ namespace SyncTunes.Tests
 
         public static Settings Settings(params string[] lists)
         {
-            return new Settings(lists.ToList(), -1, -1, -1, -1, -1, true, false, true);
+            return Settings(false, lists);
         }
 
         public static Settings Settings(bool deletePrevious, params string[] lists)
