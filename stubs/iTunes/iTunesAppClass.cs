@@ -1,4 +1,4 @@
-// Stand-in for the iTunes COM application object: reads the library from a JSON file and
+// Stand-in for the iTunes COM application object: reads the library from a JSON file (again whenever it changes) and
 // starts or finds the stand-in iTunes process (stubs/bin/itunes), raising OnQuittingEvent when it ends.
 //
 // ITUNES_LIBRARY names the JSON file, shaped like this (see example/library.json):
@@ -20,22 +20,16 @@ using Newtonsoft.Json;
 
 namespace iTunesLib {
     public class iTunesAppClass {
-        private readonly List<Source> sources;
+        private readonly string file;
+        private DateTime readAt;
+        private List<Source> sources;
         private readonly Process itunes;
 
         public iTunesAppClass() {
-            string file = Environment.GetEnvironmentVariable("ITUNES_LIBRARY");
+            file = Environment.GetEnvironmentVariable("ITUNES_LIBRARY");
             if (string.IsNullOrEmpty(file) || !File.Exists(file))
                 throw new COMException("iTunes library not found: " + file);
-            string dir = Path.GetDirectoryName(Path.GetFullPath(file));
-            sources = JsonConvert.DeserializeObject<Library>(File.ReadAllText(file)).sources;
-            foreach (Playlist p in AllPlaylists)
-                foreach (Track t in p.tracks) {
-                    t.playlist = p;
-                    t.app = this;
-                    t.location = Resolve(dir, t.location);
-                    t.artwork = Resolve(dir, t.artwork);
-                }
+            Read();
 
             itunes = Process.GetProcesses().FirstOrDefault(x => x.ProcessName.Equals("itunes", StringComparison.OrdinalIgnoreCase));
             if (itunes == null) {
@@ -49,7 +43,14 @@ namespace iTunesLib {
             itunes.Exited += (s, e) => OnQuittingEvent?.Invoke();
         }
 
-        public IReadOnlyList<IITSource> Sources => sources;
+        // Answers from the library file as it is now: read again when it has been written since the last read.
+        public IReadOnlyList<IITSource> Sources {
+            get {
+                if (File.GetLastWriteTimeUtc(file) != readAt)
+                    Read();
+                return sources;
+            }
+        }
 
         // Never raised: the stand-in's calls are always enabled.
         public event COMCallsDisabledHandler OnCOMCallsDisabledEvent { add { } remove { } }
@@ -57,6 +58,19 @@ namespace iTunesLib {
         public event QuittingHandler OnQuittingEvent;
 
         internal IEnumerable<Playlist> AllPlaylists => sources.SelectMany(s => s.playlists);
+
+        private void Read() {
+            string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+            readAt = File.GetLastWriteTimeUtc(file);
+            sources = JsonConvert.DeserializeObject<Library>(File.ReadAllText(file)).sources;
+            foreach (Playlist p in AllPlaylists)
+                foreach (Track t in p.tracks) {
+                    t.playlist = p;
+                    t.app = this;
+                    t.location = Resolve(dir, t.location);
+                    t.artwork = Resolve(dir, t.artwork);
+                }
+        }
 
         private static string Resolve(string dir, string path) {
             return string.IsNullOrEmpty(path) ? "" : Path.GetFullPath(Path.Combine(dir, path));

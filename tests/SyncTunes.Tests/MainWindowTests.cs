@@ -80,8 +80,9 @@ namespace SyncTunes.Tests
                     list.SetItemChecked(2, true);
                     Assert.Equal(new[] { "Jazz" }, Checked(form));
                     Assert.Equal("1 Playlists selected", Get<Label>(form, "label_SelectionCount").Text);
+                    w.Track("Rock", "Ann", "A", "Four").Library();
                     Call(form, "btn_RefreshPlaylists", null, EventArgs.Empty);
-                    Assert.Equal(3, list.Items.Count);
+                    Assert.Equal(new[] { "Road", "Chill", "Jazz", "Rock" }, list.Items.Cast<string>());
                     Assert.Equal(new[] { "Jazz" }, Checked(form));
                 }
             }
