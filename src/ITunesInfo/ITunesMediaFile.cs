@@ -107,7 +107,7 @@ namespace ITunesInfo
 
         public override bool Equals(object ob)
         {
-            if (ob.GetType() == this.GetType())
+            if (ob != null && ob.GetType() == this.GetType())
             {
                 ITunesMediaFile other = (ITunesMediaFile)ob;
                 if (!other.TargetFile.Equals(this.TargetFile))

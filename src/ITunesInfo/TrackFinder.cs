@@ -23,10 +23,11 @@ namespace ITunesInfo
 
         ITunesPlaylist currentPlaylistInProcess;
 
-        public TrackFinder(ITunesBridge itunesBridge,ITrackFilter filter)
+        public TrackFinder(ITunesBridge itunesBridge,ITrackFilter filter, Settings settings)
         {
             this.itunesBridge = itunesBridge;
             this.filter = filter;
+            this._settings = settings;
         }
         
         private void ClearResults()

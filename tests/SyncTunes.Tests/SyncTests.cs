@@ -94,6 +94,14 @@ namespace SyncTunes.Tests
                 Settings none = World.Settings("Mix");
                 Assert.Equal("Short.wav,Long.wav,Big.wav,Fresh.wav,Lengthy.wav,Huge.wav,Old.wav,Heard.wav", collect(none));
                 Assert.Equal("Cloud", World.Field<List<MediaFile>>(w.Collect(bridge, none), "mediaFilesCloud").Single().FileName);
+
+                TrackFinder finder = new TrackFinder(bridge, new SyncFilters(limits), limits);
+                finder.FindiTunesMedia(limits.PlaylistNames);
+                Assert.Equal("Short.wav,Fresh.wav", string.Join(",", finder.GetiTunesMedia().Select(f => f.FileName)));
+                Assert.Empty(finder.GetMediaInCloud());
+                finder = new TrackFinder(bridge, new SyncFilters(none), none);
+                finder.FindiTunesMedia(none.PlaylistNames);
+                Assert.Equal("Cloud", finder.GetMediaInCloud().Single().FileName);
             }
         }
 
