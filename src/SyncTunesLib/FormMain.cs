@@ -377,8 +377,12 @@ namespace SyncTunesLib {
 		/// This runs on the worker thread, so UI updates have to go through ReportProgress.
 		/// </summary>
 		void workerDoWork(object sender, DoWorkEventArgs e) {
-            syncManager.startSyncing(sender,e);
-            readyToClose = true;
+            try {
+                syncManager.startSyncing(sender,e);
+            }
+            finally {
+                readyToClose = true;
+            }
         }
 
 		private void setStatusMessage(string message) {
@@ -565,7 +569,7 @@ namespace SyncTunesLib {
         void button1_Click(object sender, EventArgs e) {
             string wifiInfo = "";
             try {
-                Process p = new Process() {
+                using Process p = new Process() {
                     StartInfo = new ProcessStartInfo() {
                         FileName = "netsh",
                         Arguments = "wlan show all",

@@ -113,6 +113,24 @@ namespace SyncTunes.Tests
         }
 
         [Fact]
+        public void ASyncThatThrowsStillLetsTheWindowClose()
+        {
+            using (World w = new World())
+            {
+                w.Track("Road", "Ann", "A", "One");
+                using (FormMain form = Open(w))
+                {
+                    w.Db.ExecuteNonQuery("drop table devices");
+                    typeof(FormMain).GetField("syncManager", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .SetValue(form, new SyncTunesLib.SyncManagement.SyncManager(Get<ITunesInfo.ITunesBridge>(form, "itunesBridge"), w.Db, World.Settings("Road"), w.Transfer, form));
+                    typeof(FormMain).GetField("readyToClose", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+                    Assert.Throws<TargetInvocationException>(() => Call(form, "workerDoWork", World.Worker(), new System.ComponentModel.DoWorkEventArgs(false)));
+                    Assert.True(Get<bool>(form, "readyToClose"));
+                }
+            }
+        }
+
+        [Fact]
         public void SyncedMediaListsTheDeviceFilesUntilTheCacheIsCleared()
         {
             using (World w = new World())

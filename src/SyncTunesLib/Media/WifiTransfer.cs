@@ -64,6 +64,7 @@ namespace SyncTunesLib.Media {
                 this.streamReader = new StreamReader(tcpClient.GetStream());
             } catch (SocketException se) {
                 Log.Message(COMPONENT, se.Message);
+                this.tcpClient.Close();
                 throw new MediaConnectExcep(se.Message, se);
             }
             //init server
@@ -254,7 +255,7 @@ namespace SyncTunesLib.Media {
             // Writes bypass streamWriter, which is flushed after every command line, so no
             // buffered text can follow the bytes.
             NetworkStream ns = this.tcpClient.GetStream();
-            FileStream fs = File.OpenRead(source);
+            using FileStream fs = File.OpenRead(source);
             byte[] buffer = new byte[512000];
             int noOfBytes = 0;
             do {
@@ -288,9 +289,9 @@ namespace SyncTunesLib.Media {
 
         //disconnect
         public void free() {
-            try { //they may already be disconnected..
-                this.streamWriter.Close();
-                this.streamReader.Close();
+            try { //they may already be disconnected, or never connected..
+                this.streamWriter?.Close();
+                this.streamReader?.Close();
                 this.tcpClient.Close();
             } catch {}
         }
@@ -314,9 +315,8 @@ namespace SyncTunesLib.Media {
             try {
                 this.streamWriter.WriteLine(json);
                 this.streamWriter.Flush();
-                // A null reply here, when the phone has closed, is not checked before it is
-                // parsed.
-                responseJson = this.streamReader.ReadLine();
+                // A null reply, when the phone has closed, throws MediaDisconnectExcep.
+                responseJson = getResponse();
             } catch (IOException disconnectExcep) {
                 throw new MediaDisconnectExcep(disconnectExcep.Message, disconnectExcep);
             }

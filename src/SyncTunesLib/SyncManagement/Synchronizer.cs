@@ -165,6 +165,8 @@ namespace SyncTunesLib.SyncManagement
                             catch (Exception e)
                             {
                                 Log.Error(TAG, "Problem deleting file", e.Message);
+                                // Its record is kept, so the next sync tries the delete again.
+                                db.UpdateMediaRecordStatus(serverInfo.deviceId, (int)MediaRecordStatuses.SYNCED, mf.Artist, mf.Album, mf.FileName);
                             }
                         }
                     }
@@ -282,6 +284,11 @@ namespace SyncTunesLib.SyncManagement
                 Log.Error(TAG, "MediaException", e.Message);
                 free();
                 throw e;
+            }
+            catch
+            {
+                free();
+                throw;
             }
         }
 
