@@ -66,9 +66,9 @@ namespace SyncTunesLib
             try
             {
                 portInt = Convert.ToInt32(port);
-                // Accepts 0 and negative numbers; only values above 9999 and unparsable text give
-                // -1, and a null string converts to 0.
-                if (portInt > 9999) return -1;
+                // Only 1 to 65535 are ports; any other number, unparsable text and a null string
+                // (which converts to 0) give -1.
+                if (portInt < 1 || portInt > 65535) return -1;
             }
             catch
             {
@@ -79,14 +79,14 @@ namespace SyncTunesLib
 
         public static void checkUpdates()
         {
-            WebClient wClient = new WebClient();
+            using WebClient wClient = new WebClient();
             String version = "";
             String message = "";
             try
             {
                 wClient.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                Stream strmUpdatesText = wClient.OpenRead("http://updates.example/updates/synctuneswireless.txt");
-                StreamReader srdrUpdatesText = new StreamReader(strmUpdatesText);
+                using Stream strmUpdatesText = wClient.OpenRead("http://updates.example/updates/synctuneswireless.txt");
+                using StreamReader srdrUpdatesText = new StreamReader(strmUpdatesText);
 
                 String versionTxt = srdrUpdatesText.ReadToEnd();
                 Console.WriteLine(versionTxt);
@@ -105,9 +105,9 @@ namespace SyncTunesLib
                         tmp = tmp.Trim(charsToTrim);
                         if (tmp.Length == 0) continue;
                         String[] splits = tmp.Split('=');
+                        // A non-empty line without '=' is skipped like an empty one.
+                        if (splits.Length < 2) continue;
                         String type = splits[0];
-                        // A non-empty line without '=' throws here, and the outer catch then
-                        // abandons the whole check.
                         String value = splits[1];
                         type = type.Trim(); type = type.Trim(charsToTrim);
                         value = value.Trim(); value = value.Trim(charsToTrim);
@@ -133,9 +133,8 @@ namespace SyncTunesLib
                     {
                         Version latestVersion  = new Version(version);
                         Version currentVersion  = new Version(Env.Instance.AssemblyVersion);
-                        // Only a higher major number counts; 2.5 against a current 2.1 shows
-                        // nothing.
-                        if (latestVersion.Major > currentVersion.Major)
+                        // Any higher version counts, so 2.5 against a current 2.1 is shown.
+                        if (latestVersion.CompareTo(currentVersion) > 0)
                             System.Windows.Forms.MessageBox.Show(String.Format( AppStrings.new_version_message, version,Env.Instance.AssemblyVersion, message ),
                                 AppStrings.new_version_title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }

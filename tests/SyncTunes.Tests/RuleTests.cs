@@ -62,7 +62,9 @@ namespace SyncTunes.Tests
             Assert.Equal("", Utils.validIPAddress("300.1.2.3"));
             Assert.Equal("", Utils.validIPAddress("device"));
             Assert.Equal(4444, Utils.validPort("4444"));
-            Assert.Equal(-1, Utils.validPort("10000"));
+            Assert.Equal(50000, Utils.validPort("50000"));
+            Assert.Equal(-1, Utils.validPort("0"));
+            Assert.Equal(-1, Utils.validPort("65536"));
             Assert.Equal(-1, Utils.validPort("port"));
         }
     }
