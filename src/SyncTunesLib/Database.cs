@@ -83,7 +83,7 @@ namespace SyncTunesLib
             DataTable dt = new DataTable();
             try
             {
-                SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+                using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
                 cnn.Open();
                 SQLiteCommand mycommand = new SQLiteCommand(cnn);
                 mycommand.CommandText = sql;
@@ -115,7 +115,7 @@ namespace SyncTunesLib
         }
         public int ExecuteNonQuery(string sql)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = new SQLiteCommand(cnn);
             mycommand.CommandText = sql;
@@ -139,7 +139,7 @@ namespace SyncTunesLib
         /// </summary>
         public int insertMediaRecord(string deviceId, string artist, string album, string fileName, string targetFile, int status)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "insert into files (deviceid, artist, album, filename, filepath, status) VALUES (@deviceid,@artist,@album,@filename,@filepath,@status)";
@@ -155,7 +155,7 @@ namespace SyncTunesLib
         }
         public int UpdateMediaRecordStatus(string deviceId, int status, string artist, string album, string fileName)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "update files set status = @status where deviceid= @deviceid";
@@ -189,7 +189,7 @@ namespace SyncTunesLib
         {
             List<MediaFileRecord> files = new List<MediaFileRecord>();
 
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             String query = "select deviceid, artist, album, filename, filepath, status from files where deviceid = @deviceid";
@@ -232,7 +232,7 @@ namespace SyncTunesLib
         /// </summary>
         public int DeleteMediaRecords(string deviceId, int status, string artist, string album, string fileName)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "delete from files where deviceid = @deviceid";
@@ -270,7 +270,7 @@ namespace SyncTunesLib
 
         public int insertArtRecord(string deviceId, string artist, string album, int status)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "insert into arts (deviceid, artist, album, status) VALUES (@deviceid,@artist,@album,@status)";
@@ -288,7 +288,7 @@ namespace SyncTunesLib
         public List<ArtRecord> GetRedundantArtRecords(string deviceId)
         {
             List<ArtRecord> arts = new List<ArtRecord>();
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             // An art row counts as redundant only when no file on the same device has both the
@@ -316,7 +316,7 @@ namespace SyncTunesLib
         // a value of null implies dont care - so select all
         public int UpdateArtRecordStatus(string deviceId, int status, string artist, string album)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             // Each non-null filter narrows the update with AND; with artist and album both null
@@ -350,7 +350,7 @@ namespace SyncTunesLib
 
         public int InsertDeviceRecord(string deviceId, string name, string version, string synclocation, string extra)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
 
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
@@ -366,7 +366,7 @@ namespace SyncTunesLib
         }
         public int DeleteArtRecords(string deviceId, string artist, string album)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "delete from arts where deviceid = @deviceid";
@@ -390,7 +390,7 @@ namespace SyncTunesLib
         }
         public long CountArtRecords(string deviceId, string artist, string album)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             // The match is exact on all three values; a null artist or album compares as NULL in
@@ -408,7 +408,7 @@ namespace SyncTunesLib
 
         public int DeleteDeviceRecord(string deviceId)
         {
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             mycommand.CommandText = "delete from devices where deviceid= @deviceid";
@@ -424,7 +424,7 @@ namespace SyncTunesLib
         public List<DeviceRecord> GetDeviceRecords(string deviceId)
         {
             List<DeviceRecord> devices = new List<DeviceRecord>();
-            SQLiteConnection cnn = new SQLiteConnection(dbConnection);
+            using SQLiteConnection cnn = new SQLiteConnection(dbConnection);
             cnn.Open();
             SQLiteCommand mycommand = cnn.CreateCommand();
             String query = "select deviceid, name, version, synclocation, extra from devices where deviceid = @deviceid";

@@ -24,11 +24,14 @@ namespace SyncTunesLib
         }
 
         /// <summary>
-        /// Clears without taking the lock, unlike LogIt.
+        /// Clears under the same lock as LogIt.
         /// </summary>
         public static void Clear()
         {
-            Log.logs.Clear();
+            lock (sync)
+            {
+                Log.logs.Clear();
+            }
         }
 
         public static void Message(string component, string message)

@@ -108,19 +108,21 @@ namespace SyncTunesLib
                     sw.Flush();
                     sw.Close();
                 }
-                sw = File.AppendText(this.FullName);
-                // Member indices are 1-based and inclusive of MembersMaxIndex; null members are
-                // skipped.
-                for (int max = this.playList.MembersMaxIndex, i = 1; i <= max; i++)
+                using (sw = File.AppendText(this.FullName))
                 {
-                    ITunesMediaFile mf = this.playList.getMemberAtIndex(i);
-                    if (mf != null)
+                    // Member indices are 1-based and inclusive of MembersMaxIndex; null members
+                    // are skipped.
+                    for (int max = this.playList.MembersMaxIndex, i = 1; i <= max; i++)
                     {
-                        sw.WriteLine(mf.TargetFile);
+                        ITunesMediaFile mf = this.playList.getMemberAtIndex(i);
+                        if (mf != null)
+                        {
+                            sw.WriteLine(mf.TargetFile);
+                        }
                     }
+                    sw.Flush();
+                    sw.Close();
                 }
-                sw.Flush();
-                sw.Close();
             }
         }
     }

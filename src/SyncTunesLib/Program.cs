@@ -85,9 +85,10 @@ namespace SyncTunesLib
             d.Add("uploadedfile", new FormUpload.FileParameter(data, "stacktrace.txt", "application/msword"));
             string url = "http://errorlogs.example/errorlogs_synctuneswireless/handle_upload_desktop.php";
             string userAgent = "Someone";
-            HttpWebResponse resp = FormUpload.MultipartFormDataPost(url, userAgent, d);
+            using HttpWebResponse resp = FormUpload.MultipartFormDataPost(url, userAgent, d);
             // Throws on network or HTTP failure; ProcessError catches that to offer a retry.
-            string body = new StreamReader(resp.GetResponseStream()).ReadToEnd();
+            using StreamReader reader = new StreamReader(resp.GetResponseStream());
+            string body = reader.ReadToEnd();
             resp.Close();
             MessageBox.Show(body, "Important", MessageBoxButtons.OK);
         }

@@ -67,12 +67,12 @@ namespace SyncTunesLib
             String version = "";
             String message = "";
             
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             try
             {
                 client.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                Stream stream = client.OpenRead("http://updates.example/updates/synctuneswireless.txt");
-                StreamReader reader = new StreamReader(stream);
+                using Stream stream = client.OpenRead("http://updates.example/updates/synctuneswireless.txt");
+                using StreamReader reader = new StreamReader(stream);
                 String content = reader.ReadToEnd();
                 Console.WriteLine(content);
                 stream.Close();

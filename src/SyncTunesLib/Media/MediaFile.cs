@@ -38,6 +38,10 @@ namespace SyncTunesLib.Media
             }
             return false;
         }
+        // Built from the same fields as Equals, so equal files hash alike.
+        public override int GetHashCode() {
+            return (_artist + "/" + _album + "/" + _filename).GetHashCode();
+        }
         public SyncStatus Status {
             get {
                 return _status;
