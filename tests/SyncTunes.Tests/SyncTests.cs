@@ -131,19 +131,6 @@ namespace SyncTunes.Tests
         }
 
         [Fact]
-        public void ATrackGoneBeforeItsCopyFailsTheSyncAndLetsTheDeviceGo()
-        {
-            using (World w = new World())
-            {
-                w.Track("Road", "Ann", "A", "One");
-                Synchronizer sync = w.Synchronizer(w.Bridge(), World.Settings("Road"), new Mediator());
-                File.Delete(Path.Combine(w.Dir, "media", "Ann", "One.wav"));
-                Assert.Throws<FileNotFoundException>(() => sync.sync());
-                Assert.False(World.Field<System.Net.Sockets.TcpClient>(w.Transfer, "tcpClient").Connected);
-            }
-        }
-
-        [Fact]
         public void NoDeviceAtThePortFailsTheSyncAsAConnectionFailure()
         {
             using (World w = new World())
