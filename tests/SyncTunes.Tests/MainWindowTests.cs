@@ -41,6 +41,11 @@ namespace SyncTunes.Tests
             return World.Field<T>(form, name);
         }
 
+        private static void Set(FormMain form, string name, object value)
+        {
+            typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
+        }
+
         private static object Call(FormMain form, string name, params object[] args)
         {
             return typeof(FormMain).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
@@ -121,9 +126,8 @@ namespace SyncTunes.Tests
                 using (FormMain form = Open(w))
                 {
                     w.Db.ExecuteNonQuery("drop table devices");
-                    typeof(FormMain).GetField("syncManager", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .SetValue(form, new SyncTunesLib.SyncManagement.SyncManager(Get<ITunesInfo.ITunesBridge>(form, "itunesBridge"), w.Db, World.Settings("Road"), w.Transfer, form));
-                    typeof(FormMain).GetField("readyToClose", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+                    Set(form, "syncManager", new SyncTunesLib.SyncManagement.SyncManager(Get<ITunesInfo.ITunesBridge>(form, "itunesBridge"), w.Db, World.Settings("Road"), w.Transfer, form));
+                    Set(form, "readyToClose", false);
                     Assert.Throws<TargetInvocationException>(() => Call(form, "workerDoWork", World.Worker(), new System.ComponentModel.DoWorkEventArgs(false)));
                     Assert.True(Get<bool>(form, "readyToClose"));
                 }
@@ -141,8 +145,7 @@ namespace SyncTunes.Tests
                 w.Db.insertMediaRecord("tablet", "Bob", "B", "Two.wav", "Bob/B/Two.wav", 0);
                 using (FormMain form = Open(w))
                 {
-                    typeof(FormMain).GetField("serverInfo", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .SetValue(form, new ConnectionForm.ServerConnectInfo { DeviceId = "phone", Name = "Phone", SyncLocation = "/music" });
+                    Set(form, "serverInfo", new ConnectionForm.ServerConnectInfo { DeviceId = "phone", Name = "Phone", SyncLocation = "/music" });
                     ListView rows = World.Field<ListView>(Get<MediaFilesPanel>(form, "mediaFilesPanel"), "listViewMedia");
                     Assert.Equal(2L, Call(form, "RefreshSyncedMediaTab"));
                     Assert.Equal(new[] { "One.wav", "Two.wav" }, rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
