@@ -30,8 +30,8 @@ namespace ITunesInfo
         public bool Init(Form f)
         {
             formParent = f;
-            bool korea = true;
-            while (korea)
+            bool retry = true;
+            while (retry)
             {
                 try
                 {
@@ -48,7 +48,7 @@ namespace ITunesInfo
                         {
                             // Probe call, because creating the object alone does not show that
                             // iTunes answers COM calls.
-                            getVersion();
+                            getSourceCount();
                             ITunesStatusChecker.setStatus(ITunesStatusChecker.COMSTatus.READY);
                         }
                         catch (Exception ex)
@@ -61,7 +61,7 @@ namespace ITunesInfo
                 }
                 catch (Exception e)
                 {
-                    korea = false;
+                    retry = false;
                     Log.Error(TAG, string.Format("Problem starting iTunes {0}",e.GetType()), e.Message);
 
                     // The message depends on state. A running iTunes with no modal dialog is asked
@@ -128,10 +128,10 @@ namespace ITunesInfo
 
                     if (dr == DialogResult.Retry)
                     {
-                        korea = true;
+                        retry = true;
                     }
 
-                    // Loops again only if Retry set korea back to true.
+                    // Loops again only if the user chose Retry.
                     continue;               // try restart
                 }
                 return true;               // we are good to go we managed to start iTunes!
@@ -209,7 +209,7 @@ namespace ITunesInfo
         /// <summary>
         /// Returns the source count and serves only as a cheap COM access check.
         /// </summary>
-        public int getVersion()
+        public int getSourceCount()
         {
             int numsources = this.app.Sources.Count;
             return numsources;

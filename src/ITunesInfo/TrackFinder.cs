@@ -14,7 +14,7 @@ namespace ITunesInfo
         private ITunesBridge itunesBridge;
 
         private List<ITunesMediaFile> mediaFiles = new List<ITunesMediaFile>();
-        private List<ITunesPlaylist> playtLists = new List<ITunesPlaylist>();
+        private List<ITunesPlaylist> playlists = new List<ITunesPlaylist>();
         private List<ITunesMediaFile> mediaFilesInvalid = new List<ITunesMediaFile>();
         private List<MediaFile> mediaFilesCloud = new List<MediaFile>();
 
@@ -33,7 +33,7 @@ namespace ITunesInfo
         private void ClearResults()
         {
             mediaFiles.Clear();
-            playtLists.Clear();
+            playlists.Clear();
             currentPlaylistInProcess = null;
             mediaFilesInvalid.Clear();
             mediaFilesCloud.Clear();
@@ -57,7 +57,7 @@ namespace ITunesInfo
         
         public List<ITunesPlaylist> GetiTunesPlaylists()
         {
-            return playtLists;
+            return playlists;
         }
 
         public List<MediaFile> GetMediaInCloud()
@@ -71,15 +71,15 @@ namespace ITunesInfo
             // Playlists compare by name, so a second playlist with the same name merges into the
             // first one's members.
             ITunesPlaylist pl = new ITunesPlaylist(iPlaylist);
-            int idx = this.playtLists.IndexOf(pl);
+            int idx = this.playlists.IndexOf(pl);
             if (idx == -1)
             {
-                this.playtLists.Add(pl);
+                this.playlists.Add(pl);
                 this.currentPlaylistInProcess = pl;
             }
             else
             {
-                ITunesPlaylist p = (ITunesPlaylist)this.playtLists[idx];
+                ITunesPlaylist p = (ITunesPlaylist)this.playlists[idx];
                 this.currentPlaylistInProcess = p;
             }
         }

@@ -405,7 +405,7 @@ namespace SyncTunesLib {
             resources.ApplyResources(this.btnSendLog, "btnSendLog");
             this.btnSendLog.Name = "btnSendLog";
             this.btnSendLog.UseVisualStyleBackColor = true;
-            this.btnSendLog.Click += new System.EventHandler(this.button1_Click);
+            this.btnSendLog.Click += new System.EventHandler(this.btnSendLog_Click);
             // 
             // label15
             // 

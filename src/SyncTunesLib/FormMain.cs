@@ -140,12 +140,12 @@ namespace SyncTunesLib {
             while (ITunesStatusChecker.isShowingModal()) {
                 String sb = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
                 string message = sb;
-                DialogResult duserDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, true/*showAbort*/);
-                if (duserDecision == DialogResult.Ignore)
+                DialogResult userDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, true/*showAbort*/);
+                if (userDecision == DialogResult.Ignore)
                     break;
-                if (duserDecision == DialogResult.Abort)
+                if (userDecision == DialogResult.Abort)
                     Abort();
-                if (duserDecision == DialogResult.Yes)
+                if (userDecision == DialogResult.Yes)
                     throw new Exception("User thinks that iTunes was not showing any message box and the program was falsely complaining about it");
             }
             itunesBridge.Init(this);
@@ -177,7 +177,7 @@ namespace SyncTunesLib {
                     populateITunePlaylists();
                 }
             }
-            selectLastSycLists();
+            selectLastSyncLists();
             RefreshSyncedMediaTab();
         }
         private void SetToolTips() {
@@ -204,24 +204,24 @@ namespace SyncTunesLib {
         private long RefreshSyncedMediaTab() {
             if (serverInfo == null)
                 return -1;
-            List<MediaFile> iOSsongList = new List<MediaFile>();
+            List<MediaFile> deviceSongList = new List<MediaFile>();
             foreach (var r in db.GetMediaRecords(serverInfo.DeviceId, -1)) {
                 MediaFile mediaFile = new MediaFile(r.artist, r.album, r.filename, MediaFile.SyncStatus.Synced);
-                iOSsongList.Add(mediaFile);
+                deviceSongList.Add(mediaFile);
             }
-            mediaFilesPanel.AddMediaRows(iOSsongList);
+            mediaFilesPanel.AddMediaRows(deviceSongList);
 
             richTextBox_SyncCount.Text = "";
             string clientHostName = serverInfo.Name;
-            string message = string.Format("{0} files already synchronized with {1} at \nLocation {2}", iOSsongList.Count, clientHostName, serverInfo.SyncLocation);
+            string message = string.Format("{0} files already synchronized with {1} at \nLocation {2}", deviceSongList.Count, clientHostName, serverInfo.SyncLocation);
             richTextBox_SyncCount.Text = message;
-            return iOSsongList.Count;
+            return deviceSongList.Count;
         }
 
         /// <summary>
         /// Highlight last played play lists.
         /// </summary>
-        private void selectLastSycLists() {
+        private void selectLastSyncLists() {
             StringCollection sc =
             Properties.Settings.Default.PlayLists;
             if (sc == null) return;
@@ -294,10 +294,10 @@ namespace SyncTunesLib {
             while (ITunesStatusChecker.getStatus() != ITunesStatusChecker.COMSTatus.READY) {
                 String sb = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
                 string message = sb;
-                DialogResult duserDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, false/*hideAbort*/);
-                if (duserDecision == DialogResult.Abort)
+                DialogResult userDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, false/*hideAbort*/);
+                if (userDecision == DialogResult.Abort)
                     Abort();
-                if (duserDecision == DialogResult.Yes)
+                if (userDecision == DialogResult.Yes)
                     throw new Exception("User thinks that iTunes was not showing any message box and the program was falsely complaining about it");
             }
 			// The SyncManager is built once and reused. reset, updateSettings and setServerInfo
@@ -323,7 +323,7 @@ namespace SyncTunesLib {
             backgroundWorker.RunWorkerAsync(false);
 			btnSync.Text = AppStrings.cancel;
             labCaution.Text = AppStrings.dont_close_iTunes;
-            // The checked lists are saved here so that selectLastSycLists restores them at the
+            // The checked lists are saved here so that selectLastSyncLists restores them at the
             // next start.
             StringCollection lastSyncedLists = new StringCollection();
             lastSyncedLists.AddRange(getListsToSync().ToArray());
@@ -435,12 +435,12 @@ namespace SyncTunesLib {
                     string message = syncResult.e.Message;
                     // A FAILED result is expected to carry a "what" entry in e.Data. Its text
                     // becomes the message box title.
-                    string message2 = syncResult.e.Data["what"].ToString();
+                    string title = syncResult.e.Data["what"].ToString();
                     if (syncResult.cause == SyncManager.SyncFailReason.MEDIA_REFUSED
                         && syncResult.e.Message == "lowspace") {
                         message = "Android has refused to take more files because it has no more disk space to store media. Please create some disk space on android.";
                     }
-                    MessageBox.Show(this, message, message2);
+                    MessageBox.Show(this, message, title);
                     setStatusMessage("Failed: " + message);
                     setProgressPercent(100);
                     var cause = syncResult.cause;
@@ -566,7 +566,7 @@ namespace SyncTunesLib {
             }
         }
 
-        void button1_Click(object sender, EventArgs e) {
+        void btnSendLog_Click(object sender, EventArgs e) {
             string wifiInfo = "";
             try {
                 using Process p = new Process() {
@@ -615,7 +615,7 @@ namespace SyncTunesLib {
             populateITunePlaylists();
             // Checks are restored by name, and names missing from the new iTunes list are dropped.
             // With License 0 each re-check unchecks the others, so only the last name stays
-            // checked. The same holds for selectLastSycLists.
+            // checked. The same holds for selectLastSyncLists.
             foreach(var playList in lstLists) {
                 selectPlaylist(playList);
             }

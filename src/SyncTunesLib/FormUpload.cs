@@ -57,15 +57,15 @@ namespace SyncTunesLib
         private static byte[] GetMultipartFormData(Dictionary<string, Object> postParameters, string boundary)
         {
             Stream formDataStream = new System.IO.MemoryStream();
-            bool needsCLRF = false;
+            bool needsCRLF = false;
 
             foreach (var param in postParameters)
             {
                 // Separate parameters with a CRLF, skipping it before the first one.
-                if (needsCLRF)
+                if (needsCRLF)
                     formDataStream.Write(encoding.GetBytes("\r\n"), 0, encoding.GetByteCount("\r\n"));
 
-                needsCLRF = true;
+                needsCRLF = true;
 
                 if (param.Value is FileParameter)
                 {

@@ -51,15 +51,15 @@ namespace SyncTunesLib
         /// </summary>
         public ReadOnlyCollection<string> GetFullPlaylistNames()
         {
-            List<string> x = new List<string>();
+            List<string> names = new List<string>();
             foreach (PlayListWritable pw in this.playlists)
             {
-                if (!x.Contains(pw.FullName))
+                if (!names.Contains(pw.FullName))
                 {
-                    x.Add(pw.FullName);
+                    names.Add(pw.FullName);
                 }
             }
-            return x.AsReadOnly();
+            return names.AsReadOnly();
         }
 
         public void free()

@@ -60,24 +60,24 @@ namespace SyncTunesLib
         public static void uploadForm(string env, string callStack, string exceptionMessage, List<string> logs, string userEmail, string userMessage)
         {
             StringBuilder sbBody = new StringBuilder();
-            string SPACE = "\r\n";
-            sbBody.Append(SPACE);
+            string CRLF = "\r\n";
+            sbBody.Append(CRLF);
             sbBody.AppendFormat("email: {0}", userEmail);
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             sbBody.AppendFormat("usermessage: {0}", userMessage);
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             sbBody.Append(env);
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             sbBody.Append(exceptionMessage);
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             sbBody.Append(callStack);
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             sbBody.Append("Logs:------");
-            sbBody.Append(SPACE);
+            sbBody.Append(CRLF);
             foreach (string s in logs)
             {
                 sbBody.Append(s);
-                sbBody.Append(SPACE);
+                sbBody.Append(CRLF);
             }
             byte[] data = Utils.GetBytes(sbBody.ToString(), true);
             Dictionary<string, object> d = new Dictionary<string, object>();

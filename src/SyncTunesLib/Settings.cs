@@ -15,8 +15,8 @@ namespace SyncTunesLib
         private int _maxMusicLength = -1;
         private int _maxMusicSize = -1;
         private int _maxPodcastLength = -1;
-        private int _maxMPodcastSize = -1;
-        private int _maxMPodcastDays = -1; 
+        private int _maxPodcastSize = -1;
+        private int _maxPodcastDays = -1; 
         private bool _syncPlayedPodcast = true;
         private bool _deletePreviousSync = false;
         private bool _showCloudWarning = true;
@@ -26,15 +26,15 @@ namespace SyncTunesLib
         /// through PlaylistNames; a null list makes ToString throw.
         /// </summary>
         public Settings( List<String> listsToSync, int _maxMusicLength, int _maxMusicSize ,
-            int  _maxPodcastLength, int _maxMPodcastSize , int _maxMPodcastDays , 
+            int  _maxPodcastLength, int _maxPodcastSize , int _maxPodcastDays , 
             bool _syncPlayedPodcast, bool _deletePreviousSync, bool _showCloudWarning) 
         {
             this.playlists = listsToSync;
             this._maxMusicLength = _maxMusicLength;
             this._maxMusicSize = _maxMusicSize;
             this._maxPodcastLength = _maxPodcastLength;
-            this._maxMPodcastSize = _maxMPodcastSize;
-            this._maxMPodcastDays = _maxMPodcastDays;
+            this._maxPodcastSize = _maxPodcastSize;
+            this._maxPodcastDays = _maxPodcastDays;
             this._syncPlayedPodcast = _syncPlayedPodcast;
             this._deletePreviousSync = _deletePreviousSync;
 
@@ -62,8 +62,8 @@ namespace SyncTunesLib
         public int MaxMusicLength { get { return this._maxMusicLength; } }
         public int MaxMusicSize { get { return this._maxMusicSize; } }
         public int MaxPodcastLength { get { return this._maxPodcastLength; } }
-        public int MaxPodcastSize { get { return this._maxMPodcastSize; } }
-        public int MaxPodcastDays { get { return this._maxMPodcastDays; } }
+        public int MaxPodcastSize { get { return this._maxPodcastSize; } }
+        public int MaxPodcastDays { get { return this._maxPodcastDays; } }
         public bool SyncPlayedPodcast { get { return this._syncPlayedPodcast; } }
         public bool DeletePreviousSync { get { return this._deletePreviousSync; } }
         public bool ShowCloudWarning { get { return this._showCloudWarning; } }

@@ -134,7 +134,7 @@ namespace SyncTunes.Tests
             SyncManager manager = Collect(bridge, settings);
             worker = worker ?? Worker();
             Synchronizer sync = new Synchronizer(Transfer, Db, null, Field<List<ITunesMediaFile>>(manager, "mediaFiles"),
-                Field<List<ITunesMediaFile>>(manager, "mediaFilesInvalid"), Field<List<ITunesPlaylist>>(manager, "playtLists"),
+                Field<List<ITunesMediaFile>>(manager, "mediaFilesInvalid"), Field<List<ITunesPlaylist>>(manager, "playlists"),
                 settings.DeletePreviousSync, worker);
             sync.addSyncListener(new ProgressReporter(worker));
             sync.setUIMediator(mediator);

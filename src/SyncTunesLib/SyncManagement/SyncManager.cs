@@ -38,7 +38,7 @@ namespace SyncTunesLib.SyncManagement
 
         private ITunesBridge tunes;
         private List<ITunesMediaFile> mediaFiles = new List<ITunesMediaFile>();
-        private List<ITunesPlaylist> playtLists = new List<ITunesPlaylist>();
+        private List<ITunesPlaylist> playlists = new List<ITunesPlaylist>();
         private List<ITunesMediaFile> mediaFilesInvalid = new List<ITunesMediaFile>();
         private List<MediaFile> mediaFilesCloud = new List<MediaFile>();
         private BackgroundWorker bw;
@@ -63,7 +63,7 @@ namespace SyncTunesLib.SyncManagement
         public void reset()
         {
             mediaFiles.Clear();
-            playtLists.Clear();
+            playlists.Clear();
             mediaFilesInvalid.Clear();
             mediaFilesCloud.Clear();
 
@@ -110,7 +110,7 @@ namespace SyncTunesLib.SyncManagement
                 progressReporter = new ProgressReporter(bw);
             }
             // serverInfo must be set through setServerInfo before this call.
-            this.synchronizer = new Synchronizer(mediaTransfer, db, serverInfo, mediaFiles, mediaFilesInvalid, playtLists, _settings.DeletePreviousSync, bw);
+            this.synchronizer = new Synchronizer(mediaTransfer, db, serverInfo, mediaFiles, mediaFilesInvalid, playlists, _settings.DeletePreviousSync, bw);
 
             synchronizer.addSyncListener(progressReporter);
             synchronizer.setUIMediator(uiMediator);
@@ -169,15 +169,15 @@ namespace SyncTunesLib.SyncManagement
 
             // IndexOf relies on ITunesPlaylist equality, so a playlist reached again reuses its
             // existing entry and keeps earlier members.
-            int indexOfPlaylist = playtLists.IndexOf(iPlaylist1);
+            int indexOfPlaylist = playlists.IndexOf(iPlaylist1);
             if (indexOfPlaylist == -1)
             {
-                playtLists.Add(iPlaylist1);
+                playlists.Add(iPlaylist1);
                 currentPlaylistInProcess = iPlaylist1;
             }
             else
             {
-                ITunesPlaylist playList = playtLists[indexOfPlaylist];
+                ITunesPlaylist playList = playlists[indexOfPlaylist];
                 currentPlaylistInProcess = playList;
             }
         }
