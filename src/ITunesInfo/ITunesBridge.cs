@@ -92,10 +92,8 @@ namespace ITunesInfo
                         if (comEx != null)
                         {
                             // this is a com exception, check the type
-                            uint code = (uint)comEx.ErrorCode;
-                            // 0x80070005 is the access-denied HRESULT, reported to the user as
-                            // needing elevation.
-                            if (code == 0x80070005)
+                            // Access denied is reported to the user as needing elevation.
+                            if (comEx.ErrorCode == Constants.E_ACCESSDENIED)
                             {
                                 message = string.Format("{0}\n\n{1}", AppStrings.problem_requires_elevation, AppStrings.abort_retry_report);
                             }
@@ -211,8 +209,7 @@ namespace ITunesInfo
         /// </summary>
         public int getSourceCount()
         {
-            int numsources = this.app.Sources.Count;
-            return numsources;
+            return this.app.Sources.Count;
         }
     }
 }

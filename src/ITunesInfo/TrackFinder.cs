@@ -79,7 +79,7 @@ namespace ITunesInfo
             }
             else
             {
-                ITunesPlaylist p = (ITunesPlaylist)this.playlists[idx];
+                ITunesPlaylist p = this.playlists[idx];
                 this.currentPlaylistInProcess = p;
             }
         }

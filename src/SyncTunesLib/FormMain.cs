@@ -138,8 +138,7 @@ namespace SyncTunesLib {
             // Ignore carries on and Abort kills the process. Yes throws so that the report path
             // receives it, and any other answer asks again.
             while (ITunesStatusChecker.isShowingModal()) {
-                String sb = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
-                string message = sb;
+                string message = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
                 DialogResult userDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, true/*showAbort*/);
                 if (userDecision == DialogResult.Ignore)
                     break;
@@ -256,10 +255,10 @@ namespace SyncTunesLib {
             foreach (var listItem in checkedListBox_Playlists.CheckedItems) {
                 var item = listItem.ToString();
                 // Several playlists with the same name are sent only once.
-                if (listsToSync.Contains(item.ToString())) {
+                if (listsToSync.Contains(item)) {
                     continue;
                 }
-                listsToSync.Add(item.ToString());
+                listsToSync.Add(item);
             }
             return listsToSync;
         }
@@ -280,7 +279,7 @@ namespace SyncTunesLib {
                     }
                 }
                 else {
-                    DialogResult d = MessageBox.Show(this, "You have not checkmarked any playlist shown in Synctunes, no files will sync. Please check some playlists and then sync", "No playlist checkmarked");
+                    MessageBox.Show(this, "You have not checkmarked any playlist shown in Synctunes, no files will sync. Please check some playlists and then sync", "No playlist checkmarked");
                     return;
                 }
             }
@@ -292,8 +291,7 @@ namespace SyncTunesLib {
             // This loop has no Ignore exit. It repeats until iTunes reports READY, the user
             // aborts, or Yes throws.
             while (ITunesStatusChecker.getStatus() != ITunesStatusChecker.COMSTatus.READY) {
-                String sb = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
-                string message = sb;
+                string message = string.Format("{0}\n\n{1}", AppStrings.itunes_close_messagebox, AppStrings.abort_retry_report);
                 DialogResult userDecision = ITunesStatusChecker.requestUser(this, AppStrings.problem, message, false/*hideAbort*/);
                 if (userDecision == DialogResult.Abort)
                     Abort();
@@ -501,7 +499,7 @@ namespace SyncTunesLib {
                 mediaTransferBridge);
             connectForm.StartPosition = FormStartPosition.CenterParent;
             // This text stays while the dialog is open and is replaced by either branch below.
-            toolStripStatusLabel.Text = String.Format("Connection : unavailable");
+            toolStripStatusLabel.Text = "Connection : unavailable";
             if (connectForm.ShowDialog(this) == DialogResult.OK) {
                 // serverInfo is what RefreshSyncedMediaTab and the next sync read, so it has to be
                 // replaced before the refresh.
@@ -522,7 +520,7 @@ namespace SyncTunesLib {
                 // A cancelled dialog leaves every sync and filter control disabled until a later
                 // connection succeeds.
                 enableSyncControls(false);
-                toolStripStatusLabel.Text = String.Format("Connection : not connected");
+                toolStripStatusLabel.Text = "Connection : not connected";
             }
         }
 

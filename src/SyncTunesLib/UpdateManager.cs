@@ -49,7 +49,7 @@ namespace SyncTunesLib
                 String sendData = String.Format("?id={0}&version={1}&os={2}&tzone={3}&country={4}",
                     Env.Instance.uniqueID, Env.Instance.AssemblyVersion, Environment.OSVersion.ToString(),  TimeZone.CurrentTimeZone.StandardName, Env.Instance.Country);
                 
-                Byte[] pageData = webClient.DownloadData("http://updates.example/updates/updates_stats.php" + sendData);
+                webClient.DownloadData(Constants.URL_STATS + sendData);
             }
             catch (WebException e)
             {
@@ -71,7 +71,7 @@ namespace SyncTunesLib
             try
             {
                 client.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                using Stream stream = client.OpenRead("http://updates.example/updates/synctuneswireless.txt");
+                using Stream stream = client.OpenRead(Constants.URL_UPDATE_CHECK);
                 using StreamReader reader = new StreamReader(stream);
                 String content = reader.ReadToEnd();
                 Console.WriteLine(content);
@@ -85,8 +85,7 @@ namespace SyncTunesLib
                 {
                     foreach (String aLine in lines)
                     {
-                        String line;
-                        line = aLine.Trim(SPLITTERS);
+                        String line = aLine.Trim(SPLITTERS);
 
                         if (line.Length == 0)
                             continue;
@@ -106,8 +105,7 @@ namespace SyncTunesLib
                         key = key.ToLower();
 
                         String VERSION = "version";
-                        String MESSAGE = "message";
-                        MESSAGE = String.Format("message-{0}",
+                        String MESSAGE = String.Format("message-{0}",
                             System.Globalization.CultureInfo.InstalledUICulture.Name);
 
                         if (key.Equals(VERSION))

@@ -85,7 +85,7 @@ namespace SyncTunesLib
             try
             {
                 wClient.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                using Stream strmUpdatesText = wClient.OpenRead("http://updates.example/updates/synctuneswireless.txt");
+                using Stream strmUpdatesText = wClient.OpenRead(Constants.URL_UPDATE_CHECK);
                 using StreamReader srdrUpdatesText = new StreamReader(strmUpdatesText);
 
                 String versionTxt = srdrUpdatesText.ReadToEnd();
@@ -113,10 +113,9 @@ namespace SyncTunesLib
                         value = value.Trim(); value = value.Trim(charsToTrim);
                         type = type.ToLower();
                         String tv = "version";
-                        String tm = "message";
-                        // The earlier "message" value is replaced, so only "message-" plus the
-                        // culture name such as "message-en-US" is looked for.
-                        tm = String.Format("message-{0}", CultureInfo.InstalledUICulture.Name);
+                        // Only "message-" plus the culture name, such as "message-en-US", is looked
+                        // for.
+                        String tm = String.Format("message-{0}", CultureInfo.InstalledUICulture.Name);
                         if (tv.CompareTo(type) == 0)
                         {
                             version = value;

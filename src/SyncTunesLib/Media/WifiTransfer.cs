@@ -129,7 +129,7 @@ namespace SyncTunesLib.Media {
             String json = JsonConvert.SerializeObject(new Dictionary<string, object>() {
                             {"command", "check_and_refresh_existing" },
                             {"artist", artist }, {"album", album }, {"filename", mediaFileName }, 
-                            {"size", fi.Length }, {"playlists", playListNames}, {"dorefresh", doRefresh == true ? "yes" : "no" }}
+                            {"size", fi.Length }, {"playlists", playListNames}, {"dorefresh", doRefresh ? "yes" : "no" }}
                         );
             sendCommand(json);
             var resp = getResponseStr();
@@ -206,7 +206,7 @@ namespace SyncTunesLib.Media {
         /// Only the command is written; any reply stays unread, as with delete.
         /// </summary>
         public void removePlaylists() {
-            Log.Message(COMPONENT, string.Format("removePlaylists()"));
+            Log.Message(COMPONENT, "removePlaylists()");
             Dictionary<string, object> cmdMap = new Dictionary<string, object>() { { "command", "removeplaylists" } };
             String json = JsonConvert.SerializeObject(cmdMap);
             Log.Message(COMPONENT, string.Format("json()={0}", json));

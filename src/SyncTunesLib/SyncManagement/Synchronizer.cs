@@ -241,7 +241,7 @@ namespace SyncTunesLib.SyncManagement
 
                 PlaylistsManager playlistsMan = new PlaylistsManager(this.playlists, Env.Instance.DataFolder);
 
-                Log.Message(TAG, string.Format("Writing playlists.."));
+                Log.Message(TAG, "Writing playlists..");
 
                 playlistsMan.RemoveExistingPlaylists();
                 playlistsMan.writeInPlayLists();
