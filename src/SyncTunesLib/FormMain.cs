@@ -83,11 +83,12 @@ namespace SyncTunesLib {
         private Label label6;
         private Label label17;
         /// <summary>
-        /// The check box is bound to ShowCloudWarning, so setting it here also updates the stored
-        /// setting.
+        /// Sets the check box and the stored ShowCloudWarning setting: the box's binding passes no
+        /// value on while the Settings tab has never been shown.
         /// </summary>
         public void setPreferenceCloudWarning(bool show) {
             checkBox_CloudWarning.Checked = show;
+            Properties.Settings.Default.ShowCloudWarning = show;
         }
 
         private Database db = null;

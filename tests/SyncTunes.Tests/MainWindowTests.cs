@@ -27,7 +27,7 @@ namespace SyncTunes.Tests
             }
         }
 
-        private static FormMain Open(World w)
+        internal static FormMain Open(World w)
         {
             w.Library();
             StopITunes();

@@ -84,15 +84,18 @@ namespace SyncTunes.Tests
         public void SettingsSurviveARestart()
         {
             SyncTunesLib.Properties.Settings settings = SyncTunesLib.Properties.Settings.Default;
-            settings.PlayLists = new StringCollection { "Chill" };
-            settings.HostName = "127.0.0.1";
-            settings.Port = 4555;
-            settings.MaxPodcastDays = 12;
-            settings.NoSyncPodcastPlayed = true;
-            settings.ShowCloudWarning = false;
-            settings.Save();
             try
             {
+                using (World w = new World())
+                using (FormMain form = MainWindowTests.Open(w))
+                    form.setPreferenceCloudWarning(false);
+                Assert.False(settings.ShowCloudWarning);
+                settings.PlayLists = new StringCollection { "Chill" };
+                settings.HostName = "127.0.0.1";
+                settings.Port = 4555;
+                settings.MaxPodcastDays = 12;
+                settings.NoSyncPodcastPlayed = true;
+                settings.Save();
                 SyncTunesLib.Properties.Settings restarted = new SyncTunesLib.Properties.Settings();
                 Assert.Equal(new[] { "Chill" }, restarted.PlayLists.Cast<string>());
                 Assert.Equal("127.0.0.1", restarted.HostName);
